@@ -1,0 +1,11 @@
+using Common.MVVM;
+
+namespace Data.Entities
+{
+    /// <summary>
+    /// Category of a product.
+    /// </summary>
+    public class Category : BindableModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Common.MVVM;
+
+namespace Data.Entities
+{
+    /// <summary>
+    /// Add-on given free with a product.
+    /// </summary>
+    public class FreeAddOn : BindableModel
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Common.MVVM;
+
+namespace Data.Entities
+{
+    /// <summary>
+    /// Option offered with a product.
+    /// </summary>
+    public class OrderOption : BindableModel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Data.Entities
+{
+    /// <summary>
+    /// Kind of a product.
+    /// </summary>
+    public enum ProductTypeEnum
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Common.MVVM;
+
+namespace Data.Entities
+{
+    /// <summary>
+    /// Ingredient line of a recipe.
+    /// </summary>
+    public class RecipeDetail : BindableModel
+    {
+    }
+}
