@@ -597,7 +597,7 @@ namespace Data.Entities
             }
         }
 
-        [ForeignKey("CategoryId")]
+        [ForeignKey("Category")]
         public int? CategoryId
         {
             get;
@@ -1051,7 +1051,7 @@ namespace Data.Entities
 
         private ProductImage _ProductImage;
 
-        [ForeignKey("ProductImageId")]
+        [ForeignKey("ProductImage")]
         public int? ProductImageId
         {
             get;
@@ -1090,7 +1090,7 @@ namespace Data.Entities
 
         private ProductImage _ProductSelfCheckoutImage;
 
-        [ForeignKey("ProductSelfCheckoutImageId")]
+        [ForeignKey("ProductSelfCheckoutImage")]
         public int? ProductSelfCheckoutImageId
         {
             get;
@@ -1368,6 +1368,10 @@ namespace Data.Entities
             var objAsPart = obj as Product;
             if (objAsPart == null) return false;
             else return Equals(objAsPart);
+        }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
         }
 
      

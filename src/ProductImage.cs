@@ -82,5 +82,9 @@ namespace Data.Entities
             if (objAsPart == null) return false;
             else return Id == objAsPart.Id;
         }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

@@ -81,5 +81,9 @@ namespace Data.Entities
             if (objAsPart == null) return false;
             else return Equals(objAsPart);
         }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

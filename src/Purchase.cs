@@ -99,6 +99,10 @@ namespace Data.Entities
             if (objAsPart == null) return false;
             else return Equals(objAsPart);
         }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
 
         /// <summary>
         /// Copy goes through JSON serialization, so its lines are new objects, not shared with the

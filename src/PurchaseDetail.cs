@@ -49,7 +49,7 @@ namespace Data.Entities
             }
         }
 
-        [ForeignKey("ProductId")]
+        [ForeignKey("Product")]
         public int? ProductId
         {
             get;
@@ -226,6 +226,10 @@ namespace Data.Entities
             var objAsPart = obj as PurchaseDetail;
             if (objAsPart == null) return false;
             else return Equals(objAsPart);
+        }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Data.Entities
             }
         }
 
-        [ForeignKey("ProductId")]
+        [ForeignKey("Product")]
         public int? ProductId
         {
             get;
@@ -127,6 +127,10 @@ namespace Data.Entities
             var objAsPart = obj as Recipe;
             if (objAsPart == null) return false;
             else return Equals(objAsPart);
+        }
+        public sealed override int GetHashCode()
+        {
+            return Id.GetHashCode();
         }
 
         /// <summary>

@@ -224,6 +224,7 @@ namespace Data.Entities.Tests
             Assert.False(unsaved.Equals(make(0)));
             Assert.False(make(4).Equals(unsaved));
             Assert.False(make(4).Equals(new Menu { Id = 4 }));
+            Assert.Single(new HashSet<object> { make(4), make(4) });
         }
 
         [Fact]
@@ -233,6 +234,8 @@ namespace Data.Entities.Tests
             Assert.False(new ProductImage { Id = 2 }.Equals((object)new ProductImage { Id = 3 }));
             Assert.True(new PromotionImage { Id = 2 }.Equals((object)new PromotionImage { Id = 2 }));
             Assert.False(new PromotionImage { Id = 2 }.Equals((object)new PromotionImage { Id = 3 }));
+            Assert.Single(new HashSet<object> { new ProductImage { Id = 2 }, new ProductImage { Id = 2 } });
+            Assert.Single(new HashSet<object> { new PromotionImage { Id = 2 }, new PromotionImage { Id = 2 } });
             Assert.True(new ProductImage { Id = 2 }.Equals(new Menu { Id = 2 }));
             Assert.False(new ProductImage { Id = 2 }.Equals(new Menu { Id = 3 }));
             Assert.False(new ProductImage { Id = 2 }.Equals((object)new Menu { Id = 2 }));
