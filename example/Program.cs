@@ -7,7 +7,7 @@ using Data.Entities;
 namespace Example
 {
     /// <summary>
-    /// Uses the entity classes for each job and prints what they give.
+    /// Uses the entity classes and prints what they give.
     /// </summary>
     public static class Program
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace Data.Entities.Tests
 {
     /// <summary>
-    /// One test a job of the entity library, then the rules and branches those jobs rest on.
+    /// What each entity does for its callers, then the rules and branches behind it.
     /// </summary>
     public class EntityTests
     {
